@@ -1,4 +1,4 @@
-// Stand-in for the Unity player: builds the scene and runs a frame per line of input.
+// Stand-in for the Unity player: builds the scene, runs a frame per input line.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -7,15 +7,14 @@ using UnityEngine.UI;
 
 public static class Player
 {
-    // Stands for a plane at y = 0 that ends 50 from the origin each way.
+    // A plane at y = 0, 50 from the origin each way.
     public static Collider ground = new GameObject { tag = "ground" }.AddComponent<Collider>();
 
-    // The player prefab.
     public static PlayerMovement Spawn(bool isLocalPlayer)
     {
         var car = new GameObject();
-        var movement = car.AddComponent<PlayerMovement>();
         car.AddComponent<CameraDisabler>();
+        var movement = car.AddComponent<PlayerMovement>();
         movement.Body = car.AddComponent<Rigidbody>();
         movement.PlayerCamera = new GameObject().AddComponent<Camera>();
         movement.PlayerCamera.transform.SetParent(car.transform);
@@ -52,7 +51,7 @@ public static class Player
             Input.down = keys.Except(Input.held).ToHashSet();
             Input.held = keys;
 
-            // Physics: the car falls onto the plane; it leaves it when lifted or over the edge.
+            // Physics: land on the plane; leave it when lifted or off the edge.
             var position = car.transform.position;
             var overPlane = Math.Abs(position.x) <= 50f && Math.Abs(position.z) <= 50f;
             if (car.isOnGround && (position.y > 0f || !overPlane))

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI and UNet: no sockets; the manager records which side was started.
+// Stand-in for Unity's UI and UNet, with no sockets.
 namespace UnityEngine.UI
 {
     public class Text

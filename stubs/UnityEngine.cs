@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine: only what CarDec's scripts and the player stand-in call.
+// Stand-in for the Unity engine: called members only.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -13,13 +12,13 @@ public enum Space { World }
 
 public record struct Vector3(float x, float y, float z)
 {
-    public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-    public static Vector3 operator *(Vector3 a, float f) => new Vector3(a.x * f, a.y * f, a.z * f);
+    public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
+    public static Vector3 operator *(Vector3 a, float f) => new(a.x * f, a.y * f, a.z * f);
 }
 
 public record struct Quaternion(Vector3 eulerAngles)
 {
-    public static Quaternion Euler(float x, float y, float z) => new Quaternion(new Vector3(x, y, z));
+    public static Quaternion Euler(float x, float y, float z) => new(new(x, y, z));
 }
 
 public class GameObject
@@ -35,12 +34,11 @@ public class GameObject
         return component;
     }
 
-    // Private methods too, as the engine does.
-    public void SendMessage(string methodName, object value = null)
+    public void SendMessage(string methodName, params object[] values)
     {
         foreach (var component in components)
         {
-            component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(component, value == null ? null : new[] { value });
+            component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(component, values);
         }
     }
 }
@@ -61,8 +59,7 @@ public class Transform : Component
     public Quaternion rotation;
     public List<Transform> children = new();
 
-    // From the yaw alone: the scripts turn only about the up axis.
-    public Vector3 forward => new Vector3(MathF.Sin(rotation.eulerAngles.y * MathF.PI / 180f), 0f, MathF.Cos(rotation.eulerAngles.y * MathF.PI / 180f));
+    public Vector3 forward => new(MathF.Sin(rotation.eulerAngles.y * MathF.PI / 180f), 0f, MathF.Cos(rotation.eulerAngles.y * MathF.PI / 180f));
 
     public void Rotate(float x, float y, float z, Space relativeTo) => rotation.eulerAngles += new Vector3(x, y, z);
 
@@ -71,7 +68,7 @@ public class Transform : Component
 
 public class MonoBehaviour : Component
 {
-    public void StartCoroutine(IEnumerator routine) => routine.MoveNext();
+    public void StartCoroutine(System.Collections.IEnumerator routine) => routine.MoveNext();
 }
 
 public class Camera : Component
@@ -105,7 +102,6 @@ public static class Random
     public static int Range(int min, int max) => System.Random.Shared.Next(min, max);
 }
 
-// Filled in by the player each frame.
 public static class Input
 {
     public static HashSet<KeyCode> held = new(), down = new();

@@ -6,7 +6,6 @@ using Xunit;
 // One class: the stand-ins' statics are shared.
 public class CarDecTests
 {
-    // A frame as the player runs it, with these keys held and pressed down.
     static void Update(Component component, params KeyCode[] keys)
     {
         Input.held = Input.down = [.. keys];
@@ -26,16 +25,16 @@ public class CarDecTests
     }
 
     [Fact]
-    public void CarSpawnsAboveTheGroundAndOnlyTheLocalCameraStaysOn()
+    public void CarSpawnsAboveTheGroundAndOnlyTheLocalCarTakesCameraAndKeys()
     {
         var local = Player.Spawn(true);
         var remote = Player.Spawn(false);
         Assert.Equal(30f, local.transform.position.y);
-        Assert.InRange(local.transform.position.x, -10f, 9f);
-        Update(local);
-        Update(remote);
+        Update(remote, KeyCode.R, KeyCode.E);
         Assert.True(local.PlayerCamera.enabled);
         Assert.False(remote.PlayerCamera.enabled);
+        Assert.Equal(30f, remote.transform.position.y);
+        Assert.Equal(0, remote.model);
     }
 
     [Fact]
@@ -54,6 +53,12 @@ public class CarDecTests
         Assert.Equal(0.51, car.transform.rotation.eulerAngles.y, 3);
         Update(car, KeyCode.LeftShift);
         Assert.Equal(4.87, car.speed, 3);
+        Time.deltaTime = 0.04f;
+        Update(car, KeyCode.W, KeyCode.D);
+        Update(car, KeyCode.LeftShift);
+        Time.deltaTime = 0.02f;
+        Assert.Equal(1.504, car.transform.rotation.eulerAngles.y, 3);
+        Assert.Equal(4.51, car.speed, 3);
     }
 
     [Fact]

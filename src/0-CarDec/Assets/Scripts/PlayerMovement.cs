@@ -20,7 +20,7 @@ public class PlayerMovement : NetworkBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        GetComponentInChildren<Camera>().enabled = true;
+        GetComponentInChildren<Camera>().enabled = isLocalPlayer;
         Physics.gravity = new Vector3(0f, -20.0f, 0f);
         StartCoroutine(Waitf());
 
@@ -47,9 +47,10 @@ public class PlayerMovement : NetworkBehaviour
     // Update is called once per frame
     void Update()
     {
+        // the steps below are per 0.02 s
+        float steps = Time.deltaTime / 0.02f;
 
-
-        if (Input.GetKeyDown(KeyCode.E))
+        if (isLocalPlayer && Input.GetKeyDown(KeyCode.E))
         {
             if (model == 1)
             {
@@ -67,15 +68,15 @@ public class PlayerMovement : NetworkBehaviour
         {
             if (speed >= 0)
             {
-                speed -= 0.15f;
+                speed -= 0.15f * steps;
             }
             else if (speed <= 0)
             {
-                speed += 0.15f;
+                speed += 0.15f * steps;
             }
         }
 
-        if (Input.GetKeyDown(KeyCode.R))
+        if (isLocalPlayer && Input.GetKeyDown(KeyCode.R))
         {
             transform.position = new Vector3(transform.position.x, this.transform.position.y + 20f, this.transform.position.z);
             Body.velocity = new Vector3(0f, 0f, 0f);
@@ -112,7 +113,7 @@ public class PlayerMovement : NetworkBehaviour
                 }
                 else if (speed > -10f)
                 {
-                    speed -= 0.05f;
+                    speed -= 0.05f * steps;
                 }
             }
             else if (Input.GetKey(KeyCode.W) && !Input.GetKey(KeyCode.S))
@@ -123,27 +124,27 @@ public class PlayerMovement : NetworkBehaviour
                 }
                 else if (speed < 50f)
                 {
-                    speed += 0.05f;
+                    speed += 0.05f * steps;
                 }
             }
             else if (speed >= 0)
             {
-                speed -= 0.03f;
+                speed -= 0.03f * steps;
             }
             else if (speed <= 0)
             {
-                speed += 0.03f;
+                speed += 0.03f * steps;
             }
 
             if (Input.GetKey(KeyCode.LeftShift))
             {
                 if (speed >= 0.5f)
                 {
-                    speed -= 0.2f;
+                    speed -= 0.2f * steps;
                 }
                 else if (speed <= -0.5f)
                 {
-                    speed += 0.2f;
+                    speed += 0.2f * steps;
                 }
                 else
                 {
@@ -158,11 +159,11 @@ public class PlayerMovement : NetworkBehaviour
                 // 감속에 따른 회전반경 감소
                 if (speed < 20)
                 {
-                    transform.Rotate(0f, -speed / 10f, 0f, Space.World);
+                    transform.Rotate(0f, -speed / 10f * steps, 0f, Space.World);
                 }
                 else
                 {
-                    transform.Rotate(0f, -2f, 0f, Space.World);
+                    transform.Rotate(0f, -2f * steps, 0f, Space.World);
                 }
             }
             if (Input.GetKey(KeyCode.D))
@@ -170,11 +171,11 @@ public class PlayerMovement : NetworkBehaviour
                 // 감속에 따른 회전반경 감소
                 if (speed < 20)
                 {
-                    transform.Rotate(0f, speed / 10f, 0f, Space.World);
+                    transform.Rotate(0f, speed / 10f * steps, 0f, Space.World);
                 }
                 else
                 {
-                    transform.Rotate(0f, 2f, 0f, Space.World);
+                    transform.Rotate(0f, 2f * steps, 0f, Space.World);
                 }
             }
 
